@@ -203,6 +203,35 @@ namespace spscomcl
         ContinuousScan
     }
 
+    public enum ImageDataTypeConstants
+    {
+        S7Byte = 2,
+        S7Word = 3,
+        S7DoubleWord = 4
+    }
+
+    public enum PointDataTypeConstants
+    {
+        S7_Bit = 1,
+        S7_Byte,
+        S7_Word,
+        S7_DoubleWord
+    }
+
+    public enum PauseStateConstants
+    {
+        Running,
+        Paused,
+        Disabled
+    }
+
+    public enum RestartSwitchPositionConstants
+    {
+        WarmStart,
+        HotStart,
+        ColdStart
+    }
+
     /// <summary>
     /// These generated enums repeat the public constants with the same numbers. A cast between them
     /// keeps its meaning only while the numbering stays identical.
