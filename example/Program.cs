@@ -10,12 +10,14 @@ class Program
         plc.Connect();
         object bit = true, value = (byte)0x5A;
         plc.WriteInputPoint(0, 3, ref bit);
+        plc.WriteInputPoint(0, 5, ref bit);
         plc.WriteInputImage(1, ref value);
         plc.ExecuteSingleScan();
-        object output = null, image = null;
+        object output = null, outputs = null, image = null;
         plc.ReadOutputPoint(0, 3, PointDataTypeConstants.S7_Bit, ref output);
+        plc.ReadOutputPoint(0, 0, PointDataTypeConstants.S7_Byte, ref outputs);
         plc.ReadOutputImage(1, 1, ImageDataTypeConstants.S7Byte, ref image);
-        Console.WriteLine("Q0.3 = {0}, QB1 = {1}", output, image);
+        Console.WriteLine("Q0.3 = {0}, QB0 = {1}, QB1 = {2}", output, outputs, image);
         object flag = (short)1234, data = 56789, read = null;
         plc.WriteFlagValue(10, 0, ref flag);
         plc.ReadFlagValue(10, 0, PointDataTypeConstants.S7_Word, ref read);

@@ -145,7 +145,7 @@ static HR getcpustate(void *t, BSTR *r)
 }
 static HR setcpustate(void *t, BSTR s)
 {
-    char b[8];
+    char b[16];
     text(s, b, sizeof b);
     if (strcmp(b, "RUN") && strcmp(b, "STOP")) return E_INVALIDARG;
     running = !strcmp(b, "RUN");

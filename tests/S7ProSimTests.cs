@@ -148,7 +148,7 @@ public class S7ProSimTests
         plc.SetState("STOP");
         Assert.Equal("STOP", plc.GetState());
         Assert.Equal(PauseStateConstants.Disabled, plc.GetPauseState());
-        Assert.Throws<ArgumentException>(() => plc.SetState("run"));
+        Assert.Throws<ArgumentException>(() => plc.SetState("STOPPED"));
     }
 
     [Fact]
